@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AutoConnectToCamera : MonoBehaviour
+{
+	private SmoothFollow smoothFollow;
+
+	public virtual void Start()
+	{
+		// In multiplayer only the locally owned car takes the camera. Any other preference value
+		// leaves the camera untouched.
+		if (PlayerPrefs.GetString("Single/Multiplayer") == "Single")
+		{
+			smoothFollow = (SmoothFollow)Camera.main.GetComponent(typeof(SmoothFollow));
+			smoothFollow.target = base.gameObject.transform;
+		}
+		else if (PlayerPrefs.GetString("Single/Multiplayer") == "Multiplayer" && base.networkView.isMine)
+		{
+			smoothFollow = (SmoothFollow)Camera.main.GetComponent(typeof(SmoothFollow));
+			smoothFollow.target = base.gameObject.transform;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

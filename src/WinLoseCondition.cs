@@ -86,9 +86,9 @@ public class WinLoseCondition : MonoBehaviour {
 			{
 				WinCar = "PlayerCar";
 				GUI_GameCondition.text = "You Win";
-				// Marks the track as completed for the current player slot; the keys include the
-				// player and track numbers.
-				PlayerPrefs.SetString("Player"+PlayerPrefs.GetInt("Player")+"Track"+PlayerPrefs.GetInt("Track")+"Complete", "Complete");
+				// Marks the track as completed for the current player slot, under the key that the
+				// menu's Track Info and the achievements read.
+				PlayerPrefs.SetString("Player"+PlayerPrefs.GetInt("Player")+"Track"+PlayerPrefs.GetInt("Track"), "Complete");
 				//assess minute, seconds fractions
 				CheckTime();
 				

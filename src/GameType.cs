@@ -1,0 +1,10 @@
+using System;
+/// <summary>
+/// Chosen on GameStatus; its Start sets GameStatus.thirdPerson from it.
+/// </summary>
+[Serializable]
+public enum GameType
+{
+	FirstPersonShooter,
+	ThirdPersonShooter,
+}

@@ -119,7 +119,7 @@ public class Host
 		foreach (GUIControl c in GUI.controls)
 		{
 			float angle = (float)Math.Atan2(c.matrix.m10, c.matrix.m00) * Mathf.Rad2Deg;
-			s.AppendLine(c.number.ToString().PadLeft(3) + " " + c.kind.PadRight(9) + " " + c.text + (Math.Abs(angle) > 0.01f ? " (rotated " + angle.ToString("0.#", CultureInfo.InvariantCulture) + ")" : ""));
+			s.AppendLine(c.number.ToString().PadLeft(3) + " " + c.kind.PadRight(9) + " " + c.text + (c.kind != "texture" && c.texture ? " [" + c.texture.name + "]" : "") + (Math.Abs(angle) > 0.01f ? " (rotated " + angle.ToString("0.#", CultureInfo.InvariantCulture) + ")" : ""));
 		}
 		foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))
 		{
@@ -136,7 +136,7 @@ public class Host
 		if (value is Material material) return "material " + material.color;
 		if (value is UnityEngine.Object named) return named.name;
 		if (value is string text) return "\"" + text + "\"";
-		if (value is Array a) return "[" + string.Join(", ", a.Cast<object>().Take(12).Select(Format)) + (a.Length > 12 ? ", ... " + a.Length + " items" : "") + "]";
+		if (value is System.Collections.ICollection a) return "[" + string.Join(", ", a.Cast<object>().Take(12).Select(Format)) + (a.Count > 12 ? ", ... " + a.Count + " items" : "") + "]";
 		Type type = value.GetType();
 		if (type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.GetMethod("ToString").DeclaringType == typeof(ValueType))
 			return "{" + string.Join(", ", type.GetFields().Select(f => f.Name + " " + Format(f.GetValue(value)))) + "}";

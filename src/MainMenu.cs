@@ -770,8 +770,8 @@ public class MainMenu : MonoBehaviour
 				for (int i = 0; i < 100; i++) PlayerPrefs.SetString("Player"+PlayerPrefs.GetInt("Player")+"Track" + i, "Not Complete");
 				currentPage = Page.Main;
 			}
-			// Best times are seeded with 99:61:11. The 99 minutes is the value checked elsewhere
-			// to mean "no time record".
+			// Best track and exam times are seeded with 99:61:11. The 99 minutes is the value
+			// checked elsewhere to mean "no time record".
 			if( PlayerPrefs.GetFloat("Player" + PlayerPrefs.GetInt("Player") + "Track1" + "Minutes") == 0 )
 			{
 				for (int i = 0; i < 100; i++) 
@@ -779,6 +779,9 @@ public class MainMenu : MonoBehaviour
 					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Track" + i + "Minutes", 99);
 					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Track" + i + "Seconds", 61);
 					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Track" + i + "Fractions", 11);
+					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Exam" + i + "Minutes", 99);
+					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Exam" + i + "Seconds", 61);
+					PlayerPrefs.SetFloat("Player"+PlayerPrefs.GetInt("Player")+"Exam" + i + "Fractions", 11);
 				}
 			}
 			

@@ -111,6 +111,14 @@ public class WinLoseCondition : MonoBehaviour {
 				//championship race
 				else if(PlayerPrefs.GetString("SingleRaceMenu") == "Championship")
 				{
+					//add championship score
+					int tempChampionshipScore;
+					
+					// The player gets 3 points for every championship win; on the last track they
+					// count before the reward check, so a championship won there is paid.
+					tempChampionshipScore = PlayerPrefs.GetInt("Player"+PlayerPrefs.GetInt("Player")+"ChampionshipScore") +3;
+					PlayerPrefs.SetInt("Player"+PlayerPrefs.GetInt("Player")+"ChampionshipScore", tempChampionshipScore);
+					
 					//if reach last track, claim reward
 					if(gameStatus.nextTrack.Length == gameStatus.trackNumber +1)
 					{	
@@ -130,14 +138,6 @@ public class WinLoseCondition : MonoBehaviour {
 							
 						}
 					}
-					//add championship score
-					int tempChampionshipScore;
-					
-					// The player gets 3 points for every championship win, including on the last
-					// track after the reward check.
-					tempChampionshipScore = PlayerPrefs.GetInt("Player"+PlayerPrefs.GetInt("Player")+"ChampionshipScore") +3;
-					PlayerPrefs.SetInt("Player"+PlayerPrefs.GetInt("Player")+"ChampionshipScore", tempChampionshipScore);
-					
 					//go back to main menu
 					StartCoroutine(LoadMainMenu());
 				}

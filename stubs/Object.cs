@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		[NonSerialized] internal bool destroyed;
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -145,7 +145,8 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal GameObject m_GameObject;
 		[NonSerialized] internal bool awoken, started;
-		public GameObject gameObject { get { return m_GameObject; } internal set { m_GameObject = value; name = value.name; } }
+		public GameObject gameObject { get { return m_GameObject; } internal set { m_GameObject = value; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }

@@ -13,6 +13,14 @@ public class ConnectGui : MonoBehaviour {
 	public int maxConnections = 1;
 	private string connectionError = System.String.Empty;
 
+	/// <summary>
+	/// Kept across level loads: MainMenu's DestroyConnectGui destroys it with the connection, also
+	/// after a race, and does not create it again while connected.
+	/// </summary>
+	public void Awake () {
+		DontDestroyOnLoad(this);
+	}
+
 	public void OnGUI () {
 		GUILayout.BeginArea(new Rect(10, 10, 305, 300));
 		if (Network.peerType == NetworkPeerType.Disconnected) {

@@ -25,6 +25,9 @@ public void OnTriggerEnter (Collider other){
 
 	if(other.CompareTag("Player")){
 
+		// The locally owned car that entered is the one counted: in multiplayer the first car
+		// found by tag in Update can be the other peer's copy.
+		if(other.gameObject.transform.root.networkView.isMine){ playerTransform = other.gameObject.transform.root; playerScript = playerTransform.GetComponent<player>(); }
 		// Only the checkpoint the player is due to hit counts, and only for the locally owned car.
 		if(transform == playerTransform.GetComponent<player>().checkPointArray[playerScript.currentCheckpoint].transform && other.gameObject.transform.root.networkView.isMine){
 			if(playerScript.currentCheckpoint + 1 < playerTransform.GetComponent<player>().checkPointArray.Length){

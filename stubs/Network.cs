@@ -88,7 +88,7 @@ namespace UnityEngine
 		public static NetworkConnectionError Connect(string IP, int remotePort)
 		{
 			if (peerType != NetworkPeerType.Disconnected) return NetworkConnectionError.AlreadyConnectedToAnotherServer;
-			var client = new TcpClient();
+			var client = new TcpClient(AddressFamily.InterNetwork);
 			try { client.Connect(IP, remotePort); }
 			catch (SocketException) { client.Dispose(); return NetworkConnectionError.ConnectionFailed; }
 			peerType = NetworkPeerType.Client;

@@ -152,7 +152,12 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Running()) if (b.started && b.enabled) Call(b, message);
+			foreach (MonoBehaviour b in Running())
+			{
+				if (!b.started || !b.enabled) continue;
+				if (message == "OnGUI") GUI.BeginScript();
+				Call(b, message);
+			}
 		}
 
 		/// <summary>One frame: network messages, Start, FixedUpdate, Update, coroutines, LateUpdate, OnGUI, end of frame.</summary>

@@ -37,11 +37,13 @@ namespace UnityEngine
 		/// <summary>Host side: control number N (slider, toggle, text field) takes this value in the next frame.</summary>
 		public static void SetValue(int number, string value) { values[number] = value; }
 
-		internal static void BeginFrame()
+		internal static void BeginFrame() { drawing = new List<GUIControl>(); }
+		/// <summary>Each script's OnGUI starts with the identity matrix, white colour and no skin.</summary>
+		internal static void BeginScript()
 		{
-			drawing = new List<GUIControl>();
 			matrix = Matrix4x4.identity;
 			color = Color.white;
+			skin = null;
 		}
 		internal static void EndFrame()
 		{

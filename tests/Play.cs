@@ -11,7 +11,7 @@ public class Play
 	public readonly Host host = new Host();
 	public string screen;
 
-	public Play(bool withProfile = true, int money = 0)
+	public Play(bool withProfile = true, int width = 1024, int height = 768)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "bet-race-tests.prefs"));
 		Engine.Reset();
@@ -19,9 +19,9 @@ public class Play
 		GameStatus.steeringSensitivity = 25;
 		GameStatus.rotationDamping = 3;
 		Speedo.speed = 0;
+		Screen.SetResolution(width, height, false);
 		screen = host.Start();
 		if (withProfile) Do("click Player", "click Player1", "click Select");
-		if (money > 0) PlayerPrefs.SetInt("Player1Money", money);
 	}
 
 	public string Do(params string[] commands)
@@ -34,5 +34,14 @@ public class Play
 		return screen;
 	}
 
-	public static T Get<T>(string objectName) where T : Component { return Host.Find(objectName).GetComponent<T>(); }
+	/// <summary>Buys car 1, picks the track and starts a quick race; with go, waits for the start.</summary>
+	public string QuickRace(string track = "Track 1 Normal 1 $100", bool go = true)
+	{
+		Do("click New Game", "click Quick Race", "click Car 1 (Locked) $500", "click Buy", "click Next", "click " + track, "click Start Game");
+		return go ? Do("wait 8") : screen;
+	}
+
+	public static GameObject Find(string name) { return Host.Find(name); }
+	public static T Get<T>(string name) where T : Component { return Host.Find(name).GetComponent<T>(); }
+	public static int Money { get { return PlayerPrefs.GetInt("Player1Money"); } }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		/// <summary>Exceptions thrown by script messages and log lines, in order, as Unity's console keeps them.</summary>
 		public static readonly List<string> errors = new List<string>();
-		public static readonly List<string> log = new List<string>();
 		public static event Action<string> Logged;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -29,7 +28,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> LiveObjects() { return objects.ToArray(); }
 		public static IEnumerable<GameObject> Objects { get { return LiveObjects(); } }
-		public static IEnumerable<GameObject> Prefabs { get { return prefabs.ToArray(); } }
+		internal static IEnumerable<GameObject> Prefabs { get { return prefabs.ToArray(); } }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 
@@ -49,7 +48,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects) MarkDestroyed(go);
-			objects.Clear(); prefabs.Clear(); toDestroy.Clear(); coroutines.Clear(); errors.Clear(); log.Clear();
+			objects.Clear(); prefabs.Clear(); toDestroy.Clear(); coroutines.Clear(); errors.Clear();
 			pendingLevel = null;
 			Application.loadedLevelName = null;
 			Application.quitRequested = false;
@@ -64,11 +63,7 @@ namespace UnityEngine
 			Gizmos.spheres.Clear();
 		}
 
-		public static void Log(string line)
-		{
-			log.Add(line);
-			Logged?.Invoke(line);
-		}
+		public static void Log(string line) { Logged?.Invoke(line); }
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
@@ -185,11 +180,6 @@ namespace UnityEngine
 			GUI.EndFrame();
 			EndOfFrame();
 			Input.EndFrame();
-		}
-
-		public static void Frames(float seconds)
-		{
-			for (float t = 0; t < seconds - 1e-4f; t += frameLength) Frame();
 		}
 
 		internal static void Destroy(Object obj)

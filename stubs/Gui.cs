@@ -147,24 +147,22 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public string styleName = string.Empty;
 		public GUIStyleState normal = new GUIStyleState();
-		public static implicit operator GUIStyle(string name) { return new GUIStyle { styleName = name }; }
+		/// <summary>A named style of the skin; nothing is drawn, so all styles are alike.</summary>
+		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 	}
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
-	/// <summary>A blank texture: pixels are kept only where they are set.</summary>
+	/// <summary>A blank texture: nothing is drawn, so its pixels are not kept.</summary>
 	public class Texture2D : Texture
 	{
-		readonly Dictionary<int, Color> pixels = new Dictionary<int, Color>();
 		public Texture2D(int width, int height) { this.width = width; this.height = height; name = "Texture2D " + width + "x" + height; }
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) { return pixels.TryGetValue(y * width + x, out Color c) ? c : new Color(0, 0, 0, 0); }
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 	}
 

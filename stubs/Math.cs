@@ -97,17 +97,6 @@ namespace UnityEngine
 			Vector3 t = 2 * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float sinX = 2 * (w * x - y * z);
-				float ex = (float)Math.Asin(Mathf.Clamp(sinX, -1, 1));
-				float ey = (float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-				float ez = (float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				return new Vector3(ex, ey, ez) * Mathf.Rad2Deg;
-			}
-		}
 	}
 
 	public struct Matrix4x4
@@ -116,7 +105,6 @@ namespace UnityEngine
 		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
 
 		float[] Cells() { return new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 }; }
-		public float this[int row, int column] { get { return Cells()[row * 4 + column]; } }
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
@@ -142,11 +130,6 @@ namespace UnityEngine
 				m20 = m[8], m21 = m[9], m22 = m[10], m23 = m[11], m30 = m[12], m31 = m[13], m32 = m[14], m33 = m[15]
 			};
 		}
-
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			return new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
 	}
 
 	public struct Rect
@@ -155,8 +138,6 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public float xMin { get { return x; } set { width += x - value; x = value; } }
 		public float xMax { get { return x + width; } set { width = value - x; } }
-		public float yMin { get { return y; } set { height += y - value; y = value; } }
-		public float yMax { get { return y + height; } set { height = value - y; } }
 		public override string ToString() { return "(x " + x + ", y " + y + ", w " + width + ", h " + height + ")"; }
 	}
 
@@ -171,7 +152,7 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
+		public int width, height;
 	}
 
 	public static class Mathf
@@ -181,9 +162,8 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
-		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
-		public static float InverseLerp(float from, float to, float value) { return from == to ? 0 : Clamp01((value - from) / (to - from)); }
+		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp(t, 0, 1); }
+		public static float InverseLerp(float from, float to, float value) { return from == to ? 0 : Clamp((value - from) / (to - from), 0, 1); }
 		/// <summary>Rounds halves to the even number, as Unity does.</summary>
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }

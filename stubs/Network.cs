@@ -12,9 +12,9 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
+	public enum RPCMode { Others, All }
 
-	public enum NetworkPeerType { Disconnected, Server, Client, Connecting }
+	public enum NetworkPeerType { Disconnected, Server, Client }
 
 	public enum NetworkConnectionError { NoError, CreateSocketOrThreadFailure, AlreadyConnectedToAnotherServer, ConnectionFailed }
 
@@ -22,7 +22,6 @@ namespace UnityEngine
 	{
 		public string ipAddress;
 		public int port;
-		public override string ToString() { return ipAddress + ":" + port; }
 	}
 
 	public class NetworkView : Behaviour
@@ -35,8 +34,8 @@ namespace UnityEngine
 
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
-			if (mode == RPCMode.All || mode == RPCMode.AllBuffered) Network.Invoke(gameObject, name, args);
-			if (mode != RPCMode.Server || Network.isClient) Network.Send(w => { w.Write((byte)1); w.Write(viewID); w.Write(name); Network.WriteArgs(w, args); });
+			if (mode == RPCMode.All) Network.Invoke(gameObject, name, args);
+			Network.Send(w => { w.Write((byte)1); w.Write(viewID); w.Write(name); Network.WriteArgs(w, args); });
 		}
 	}
 

@@ -66,7 +66,6 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public bool active { get { return activeInHierarchy; } set { activeSelf = value; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
@@ -127,7 +126,6 @@ namespace UnityEngine
 		public GUIElement guiElement { get { return GetComponent<GUIElement>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -163,10 +161,9 @@ namespace UnityEngine
 		public GUIElement guiElement { get { return gameObject.guiElement; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
-		public Camera camera { get { return gameObject.camera; } }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -188,8 +185,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position
 		{
@@ -203,7 +198,6 @@ namespace UnityEngine
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(localScale, point); }
 		public Vector3 InverseTransformPoint(Vector3 point)
 		{
@@ -227,9 +221,7 @@ namespace UnityEngine
 		internal float resumeAt;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -244,12 +236,7 @@ namespace UnityEngine
 			var method = Engine.FindMethod(GetType(), methodName);
 			return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
 		}
-		public static void print(object message) { Debug.Log(message); }
-	}
-
-	public static class Debug
-	{
-		public static void Log(object message) { Engine.Log(Convert.ToString(message)); }
+		public static void print(object message) { Engine.Log(Convert.ToString(message)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

@@ -21,18 +21,18 @@ namespace UnityEngine
 
 	public struct JointSpring
 	{
-		public float spring, damper, targetPosition;
+		public float spring, damper;
 	}
 
 	public struct WheelFrictionCurve
 	{
-		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+		public float extremumSlip;
 	}
 
 	public struct WheelHit
 	{
 		public Vector3 point;
-		public float forwardSlip, sidewaysSlip;
+		public float sidewaysSlip;
 	}
 
 	public class WheelCollider : Collider
@@ -41,17 +41,17 @@ namespace UnityEngine
 		public float radius = 0.5f, suspensionDistance = 0.3f;
 		public JointSpring suspensionSpring;
 		public Vector3 center;
-		public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { extremumSlip = 1, extremumValue = 20000, asymptoteSlip = 2, asymptoteValue = 10000, stiffness = 1 };
-		public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { extremumSlip = 1, extremumValue = 20000, asymptoteSlip = 2, asymptoteValue = 10000, stiffness = 1 };
+		public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { extremumSlip = 1 };
+		public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { extremumSlip = 1 };
 		/// <summary>Readings the host sets as the simulation would.</summary>
-		public float rpm, sidewaysSlip, forwardSlip;
+		public float rpm, sidewaysSlip;
 		public bool isGrounded;
 
 		/// <summary>Contact with the ground plane straight below the wheel, when grounded.</summary>
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			Vector3 c = transform.TransformPoint(center);
-			hit = new WheelHit { point = new Vector3(c.x, 0, c.z), sidewaysSlip = sidewaysSlip, forwardSlip = forwardSlip };
+			hit = new WheelHit { point = new Vector3(c.x, 0, c.z), sidewaysSlip = sidewaysSlip };
 			return isGrounded;
 		}
 	}
@@ -66,7 +66,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -80,7 +79,6 @@ namespace UnityEngine
 			float t = origin.y / -d.y;
 			if (t > distance) return false;
 			hitInfo.point = origin + d * t;
-			hitInfo.distance = t;
 			return true;
 		}
 	}

@@ -14,20 +14,18 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void Advance(float real)
 		{
 			frameCount++;
-			realtimeSinceStartup += real;
 			deltaTime = real * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { time = deltaTime = 0; frameCount = 0; timeScale = 1; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, LinuxPlayer }
+	public enum RuntimePlatform { OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, LinuxPlayer }
 
 	public static class Application
 	{
@@ -96,7 +94,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
@@ -111,18 +108,14 @@ namespace UnityEngine
 			}
 			File.WriteAllLines(FilePath, lines);
 		}
-
-		/// <summary>Drops what is in memory so the next read comes from the file, as a new run would.</summary>
-		public static void Reload() { values = null; }
 	}
 
-	public enum KeyCode { None, Escape, R, Space, Return }
+	public enum KeyCode { R }
 
 	public static class Input
 	{
 		static readonly HashSet<string> keysDown = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static readonly HashSet<int> mouseButtons = new HashSet<int>();
 		public static Vector3 mousePosition { get; set; }
 
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
@@ -130,16 +123,16 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
 		/// <summary>An axis's button is held while the host holds the axis away from zero.</summary>
 		public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0; }
-		public static bool GetMouseButton(int button) { return mouseButtons.Contains(button); }
+		/// <summary>The host has no pointer buttons.</summary>
+		public static bool GetMouseButton(int button) { return false; }
 		public static void ResetInputAxes() { axes.Clear(); }
 
 		/// <summary>Host side: the key is down for the next frame only.</summary>
 		public static void PressKey(string name) { keysDown.Add(name.ToLowerInvariant()); }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-		public static void SetMouseButton(int button, bool held) { if (held) mouseButtons.Add(button); else mouseButtons.Remove(button); }
 
 		internal static void EndFrame() { keysDown.Clear(); }
-		internal static void Reset() { keysDown.Clear(); axes.Clear(); mouseButtons.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { keysDown.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
 	}
 
 	public static class Screen
@@ -203,7 +196,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float pitch = 1;
-		public AudioClip clip;
 		/// <summary>What PlayOneShot was given, in order: there is no sound.</summary>
 		[NonSerialized] public List<AudioClip> played = new List<AudioClip>();
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }

@@ -52,9 +52,11 @@ public class Host
 		string[] word = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0) return Screen();
 		string rest = line.Trim().Substring(word[0].Length).Trim(), said = string.Empty;
-		GameObject target = word.Length > 1 && word[0] != "click" && word[0] != "wait" && word[0] != "axis" && word[0] != "key" && word[0] != "set" ? Find(word[1]) : null;
-		if (target == null && word.Length > 1 && (word[0] == "trigger" || word[0] == "collide" || word[0] == "wheel" || word[0] == "velocity" || word[0] == "hover" || word[0] == "inspect"))
-			return "no object " + word[1] + "\n" + Screen();
+		// hover and inspect take the rest of the line as the name; the other commands, the next word.
+		string name = word[0] == "hover" || word[0] == "inspect" ? rest : word.Length > 1 ? word[1] : "";
+		GameObject target = Find(name);
+		if (target == null && (word[0] == "trigger" || word[0] == "collide" || word[0] == "wheel" || word[0] == "velocity" || word[0] == "hover" || word[0] == "inspect"))
+			return "no object " + name + "\n" + Screen();
 		switch (word[0])
 		{
 			case "click":

@@ -47,6 +47,8 @@ public class MainMenu : MonoBehaviour
 	
 	private int trackInt= 0;
 	
+	private int trackPriceInt= 0;
+	
 	private int examInt= 0;
 	
 	private int carYouWantToBuy= 0;
@@ -1422,6 +1424,7 @@ public class MainMenu : MonoBehaviour
 		{
 			startLevel = nameOfTrackFile[numNameOfTrackFile];
 			trackInt = numTrackInt;
+			trackPriceInt = numTrackPrice;
 			PlayerPrefs.SetInt("Track", numTrackInt);
 			PlayerPrefs.SetString("NormalReverse", NormalReverse);
 		}
@@ -1955,13 +1958,14 @@ public class MainMenu : MonoBehaviour
 	[RPC]
 	public virtual void NetworkStartGame(bool isLoading)
 	{
-		// Nothing happens until a valid track has been set on this peer, so trackInt - 1 stays in
-		// range.
+		// Nothing happens until a valid track has been set on this peer. The multiplayer tracks are
+		// numbered 1 to 8 but priced at every third entry, so the charge and the reward use the
+		// price entry that the track button showed.
 		if (trackInt < 1 || trackInt > trackPrice.Length || trackInt > trackAward.Length) return;
 		int i;
-		i = PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "Money") - trackPrice[trackInt - 1];
+		i = PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "Money") - trackPrice[trackPriceInt];
 		PlayerPrefs.SetInt("Player" + PlayerPrefs.GetInt("Player") + "Money", i);
-		PlayerPrefs.SetInt("PossibleReward", trackAward[trackInt - 1]);
+		PlayerPrefs.SetInt("PossibleReward", trackAward[trackPriceInt]);
 		currentPage = Page.None;
 		// The loading flag is set on the MainMenu attached to the object named "Main Camera". That
 		// object must exist and carry this component.

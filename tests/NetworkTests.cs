@@ -18,8 +18,8 @@ public class NetworkTests
 		client.Do("wait 0.2");
 		server.Do("wait 0.2", "click Next");
 		Assert.True(client.WaitFor("button    Start Game", 2));
-		client.Do("click Track 1 Normal $100");
-		Assert.True(server.WaitFor("Track Selected: Track 1 Normal\n", 2));
+		client.Do("click Track 2 Normal $400");
+		Assert.True(server.WaitFor("Track Selected: Track 2 Normal\n", 2));
 		server.Do("click Start Game");
 
 		for (int i = 0; i < 60 && !(server.screen.Contains("text Race: 00:") && client.screen.Contains("text Race: 00:")); i++)
@@ -27,7 +27,7 @@ public class NetworkTests
 			server.Do("wait 0.25");
 			client.Do("wait 0.25");
 		}
-		Assert.Contains("[Track1]", server.screen);
+		Assert.Contains("[Track2]", server.screen);
 		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(client.Do("wait 0.1"), "texture   Speedo").Count);
 
 		server.Do("key escape");
@@ -38,7 +38,9 @@ public class NetworkTests
 		client.Do("trigger PlayerWaypoints PlayerCollider", "trigger Checkpoint1 PlayerCollider", "trigger Checkpoint2 PlayerCollider", "trigger PlayerWaypoints PlayerCollider");
 		Assert.Contains("text GUI_GameCondition: You Win", client.screen);
 		Assert.True(server.WaitFor("text GUI_GameCondition: Opponent Car Win", 2));
-		Assert.True(client.WaitFor("Money 1100", 8));
-		Assert.True(server.WaitFor("Money 900", 8));
+		Assert.True(client.WaitFor("Money 1400", 8));
+		Assert.True(server.WaitFor("Money 600", 8));
+		Assert.Contains("button    New Game\n", client.Do("click Back"));
+		Assert.True(server.WaitFor("Status: Server, connections: 0", 2));
 	}
 }

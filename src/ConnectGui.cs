@@ -28,13 +28,11 @@ public class ConnectGui : MonoBehaviour {
 			remoteIP = GUILayout.TextField(remoteIP);
 			GUILayout.Label("Port");
 			remotePort = GUILayout.TextField(remotePort);
-			int port;
-			// A port that is not a number is refused before the network is asked.
 			if (GUILayout.Button("Start Server")) {
-				connectionError = int.TryParse(remotePort, out port) ? ErrorText(Network.InitializeServer(maxConnections, port, false)) : "Not a port: " + remotePort;
+				connectionError = ErrorText(Network.InitializeServer(maxConnections, int.Parse(remotePort), false));
 			}
 			if (GUILayout.Button("Connect")) {
-				connectionError = int.TryParse(remotePort, out port) ? ErrorText(Network.Connect(remoteIP, port)) : "Not a port: " + remotePort;
+				connectionError = ErrorText(Network.Connect(remoteIP, int.Parse(remotePort)));
 			}
 			if (connectionError != System.String.Empty) GUILayout.Label(connectionError);
 		} else {

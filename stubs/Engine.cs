@@ -14,8 +14,9 @@ namespace UnityEngine
 		public static float frameLength = 0.02f;
 		/// <summary>Builders that create a level's objects, by level name (the host's scenes).</summary>
 		public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
-		/// <summary>Exceptions thrown by script messages and log lines, in order, as Unity's console keeps them.</summary>
+		/// <summary>Exceptions thrown by script messages, in order, as Unity's console keeps them.</summary>
 		public static readonly List<string> errors = new List<string>();
+		/// <summary>Every console line: print output and those exceptions.</summary>
 		public static event Action<string> Logged;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -63,7 +64,7 @@ namespace UnityEngine
 			Gizmos.spheres.Clear();
 		}
 
-		public static void Log(string line) { Logged?.Invoke(line); }
+		internal static void Log(string line) { Logged?.Invoke(line); }
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
@@ -81,18 +82,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a script message if the script has it; an exception is logged and the frame goes on.</summary>
-		internal static object Call(MonoBehaviour b, string message, object arg = null)
+		internal static void Call(MonoBehaviour b, string message, object arg = null)
 		{
 			MethodInfo m = FindMethod(b.GetType(), message);
-			if (m == null || b.destroyed) return null;
-			try
-			{
-				object result = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
-				if (result is IEnumerator routine) StartCoroutine(b, routine);
-				return result;
-			}
+			if (m == null || b.destroyed) return;
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch (TargetInvocationException e) { Error(b, message, e.InnerException); }
-			return null;
 		}
 
 		static void Error(MonoBehaviour b, string message, Exception e)
@@ -127,7 +122,7 @@ namespace UnityEngine
 			{
 				if (!c.routine.MoveNext()) return false;
 			}
-			catch (Exception e) { Error(c.owner, "coroutine", e is TargetInvocationException t ? t.InnerException : e); return false; }
+			catch (Exception e) { Error(c.owner, "coroutine", e); return false; }
 			c.yieldFrame = Time.frameCount;
 			c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 			return true;

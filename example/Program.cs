@@ -1,5 +1,6 @@
 // The host example: starts the game in the MainMenu scene, then reads one command a line from standard
-// input and prints the screen of the last frame after each (HOST.md). Frames take their real length.
+// input and prints the screen of the last frame after each (HOST.md). Frames take their real length;
+// the player prefs are saved on quit and when the program ends.
 using System;
 using UnityEngine;
 
@@ -16,6 +17,5 @@ public static class Program
 			Console.WriteLine(host.Do(line));
 			Console.WriteLine("----");
 		}
-		PlayerPrefs.Save();
 	}
 }

@@ -44,9 +44,15 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(go)) list.Add(go);
 				foreach (Component c in go.components) if (type.IsInstanceOfType(c)) list.Add(c);
 			}
-			Array result = Array.CreateInstance(type, list.Count);
-			for (int i = 0; i < list.Count; i++) result.SetValue(list[i], i);
-			return (Object[])result;
+			return (Object[])Typed(type, list);
+		}
+
+		/// <summary>An array of the requested type, as Unity returns, so callers can cast it to that type's array.</summary>
+		internal static Array Typed<T>(Type type, List<T> items)
+		{
+			Array result = Array.CreateInstance(type, items.Count);
+			for (int i = 0; i < items.Count; i++) result.SetValue(items[i], i);
+			return result;
 		}
 	}
 
@@ -101,9 +107,7 @@ namespace UnityEngine
 		{
 			var list = new List<Component>();
 			Collect(this, type, list);
-			Array result = Array.CreateInstance(type, list.Count);
-			for (int i = 0; i < list.Count; i++) result.SetValue(list[i], i);
-			return (Component[])result;
+			return (Component[])Typed(type, list);
 		}
 		static void Collect(GameObject go, Type type, List<Component> list)
 		{

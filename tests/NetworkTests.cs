@@ -15,19 +15,15 @@ public class NetworkTests
 		server.Do("click Start Server");
 		client.Do("set 5 " + port, "click Connect");
 		Assert.True(server.WaitFor("button    Next", 2));
-		client.Do("wait 0.2");
-		server.Do("wait 0.2", "click Next");
+		// Only the server lets time pass: the client's copy answers the car request in its own frames.
+		server.Do("wait 0.5", "click Next");
 		Assert.True(client.WaitFor("button    Start Game", 2));
 		client.Do("click Track 2 Normal $400");
 		Assert.True(server.WaitFor("Track Selected: Track 2 Normal\n", 2));
 		server.Do("click Start Game");
-
-		for (int i = 0; i < 60 && !(server.screen.Contains("text Race: 00:") && client.screen.Contains("text Race: 00:")); i++)
-		{
-			server.Do("wait 0.25");
-			client.Do("wait 0.25");
-		}
+		Assert.True(server.WaitFor("text Race: 00:", 15));
 		Assert.Contains("[Track2]", server.screen);
+		Assert.True(client.WaitFor("text Race: 00:", 2));
 		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(client.Do("wait 0.1"), "texture   Speedo").Count);
 
 		server.Do("key escape");

@@ -27,8 +27,7 @@ namespace UnityEngine
 		static string pendingLevel;
 		static int building;
 
-		internal static IEnumerable<GameObject> LiveObjects() { return objects.ToArray(); }
-		public static IEnumerable<GameObject> Objects { get { return LiveObjects(); } }
+		public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }
 		internal static IEnumerable<GameObject> Prefabs { get { return prefabs.ToArray(); } }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
@@ -90,7 +89,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Error(b, message, e.InnerException); }
 		}
 
-		static void Error(MonoBehaviour b, string message, Exception e)
+		internal static void Error(MonoBehaviour b, string message, Exception e)
 		{
 			string line = e.GetType().Name + " in " + b.GetType().Name + "." + message + ": " + e.Message;
 			errors.Add(line);
@@ -165,7 +164,7 @@ namespace UnityEngine
 			Each("Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (c.owner.destroyed || c.owner.gameObject.destroyed) { coroutines.Remove(c); continue; }
+				if (c.owner.destroyed) { coroutines.Remove(c); continue; }
 				if (c.yieldFrame >= Time.frameCount || Time.time < c.resumeAt) continue;
 				if (!Step(c)) coroutines.Remove(c);
 			}
@@ -203,7 +202,6 @@ namespace UnityEngine
 			}
 			toDestroy.Clear();
 			objects.RemoveAll(go => go.destroyed);
-			coroutines.RemoveAll(c => c.owner.destroyed);
 			if (pendingLevel != null) LoadNow();
 		}
 
@@ -219,7 +217,6 @@ namespace UnityEngine
 			Application.isLoadingLevel = true;
 			foreach (GameObject go in objects) if (!go.transform.root.gameObject.keepOnLoad) MarkDestroyed(go);
 			objects.RemoveAll(go => go.destroyed);
-			coroutines.RemoveAll(c => c.owner.destroyed);
 			prefabs.Clear();
 			int before = objects.Count;
 			Application.loadedLevelName = name;

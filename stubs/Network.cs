@@ -191,7 +191,7 @@ namespace UnityEngine
 
 		static void Deliver(int viewID, string name, object[] args)
 		{
-			foreach (GameObject go in Engine.LiveObjects())
+			foreach (GameObject go in Engine.Objects)
 			{
 				NetworkView view = go.networkView;
 				if (view != null && view.viewID == viewID && viewID != 0 && go.activeInHierarchy) { Invoke(go, name, args); return; }
@@ -206,7 +206,7 @@ namespace UnityEngine
 				MethodInfo m = c is MonoBehaviour ? c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 				if (m == null || m.GetCustomAttribute<RPC>() == null) continue;
 				try { m.Invoke(c, args); }
-				catch (TargetInvocationException e) { Engine.errors.Add("RPC " + name + ": " + e.InnerException.Message); Engine.Log("RPC " + name + ": " + e.InnerException.Message); }
+				catch (TargetInvocationException e) { Engine.Error((MonoBehaviour)c, name, e.InnerException); }
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var list = new List<Object>();
-			foreach (GameObject go in Engine.LiveObjects())
+			foreach (GameObject go in Engine.Objects)
 			{
 				if (!go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) list.Add(go);
@@ -133,12 +133,12 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine.LiveObjects()) if (go.name == name && go.activeInHierarchy) return go;
+			foreach (GameObject go in Engine.Objects) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (GameObject go in Engine.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
+			foreach (GameObject go in Engine.Objects) if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
 	}

@@ -17,10 +17,12 @@ public string textAchievement;
 public bool achievements = true;
 
 /// <summary>
-/// Cached here for use in OnGUI.
+/// Cached here for use in OnGUI, with y turned from the screen's (up from the bottom) to the
+/// GUI's (down from the top).
 /// </summary>
 public void Update () {
 	mousePos = Input.mousePosition;
+	mousePos.y = Screen.height - mousePos.y;
 }
 
  public void OnMouseEnter(){

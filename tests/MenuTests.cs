@@ -63,6 +63,7 @@ public class MenuTests
 
 		play.Do("hover Achievement1");
 		Assert.Contains("box       Achievement earned: tracks 1 to 6\n", play.screen);
+		Assert.Equal(Screen.height - Input.mousePosition.y - 100, GUI.controls.Single(c => c.kind == "box").rect.y, 3);
 		play.Do("unhover", "hover Achievement2");
 		Assert.Contains("box       No achievement yet: tracks 7 to 12\n", play.screen);
 		play.Do("unhover", "click Back");

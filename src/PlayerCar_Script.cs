@@ -134,8 +134,10 @@ public class PlayerCar_Script : MonoBehaviour
 		// minSterring.
 		sterring = ((!(Mathf.Abs(Speedo.speed) > highSpeed)) ? maxSterring : Mathf.Lerp(minSterring, maxSterring, highSpeed / Speedo.speed));
 		// Drive torque is applied only with all wheels grounded and throttle input. Otherwise the
-		// car brakes at speed 20 or below, and above 20 the previous torque and brake state
-		// carries over.
+		// engine drives no more: the car brakes at speed 20 or below, and above 20 it rolls on
+		// with the previous brake state.
+		BackLeftWheel.motorTorque = 0f;
+		BackRightWheel.motorTorque = 0f;
 		if (FrontLeftWheel.isGrounded && FrontRightWheel.isGrounded && BackLeftWheel.isGrounded && BackRightWheel.isGrounded && Input.GetAxis("Vertical") != 0f)
 		{
 			Brake(false);

@@ -97,7 +97,10 @@ public class RaceTests
 		Assert.Equal(0, car.BackLeftWheel.brakeTorque);
 		Assert.Equal(800 * 2.71f * 3.21f / 7000 + 0.5f, car.audio.pitch, 3);
 
-		play.Do("axis Vertical 0");
+		play.Do("velocity Car1(Clone) 0 0 60", "axis Vertical 0", "wait 0.1");
+		Assert.Equal(0, car.BackLeftWheel.motorTorque);
+		Assert.Equal(0, car.BackLeftWheel.brakeTorque);
+		play.Do("velocity Car1(Clone) 0 0 0", "wait 0.1");
 		Assert.Equal(50000, car.BackLeftWheel.brakeTorque);
 		Assert.Equal(0, car.FrontLeftWheel.sidewaysFriction.extremumSlip);
 

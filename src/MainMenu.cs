@@ -773,8 +773,9 @@ public class MainMenu : MonoBehaviour
 				currentPage = Page.Main;
 			}
 			// Best track and exam times are seeded with 99:61:11. The 99 minutes is the value
-			// checked elsewhere to mean "no time record".
-			if( PlayerPrefs.GetFloat("Player" + PlayerPrefs.GetInt("Player") + "Track1" + "Minutes") == 0 )
+			// checked elsewhere to mean "no time record". Track 0 is never raced, so its minutes
+			// read 0 only on a profile never seeded, not after a best time under a minute.
+			if( PlayerPrefs.GetFloat("Player" + PlayerPrefs.GetInt("Player") + "Track0" + "Minutes") == 0 )
 			{
 				for (int i = 0; i < 100; i++) 
 				{

@@ -198,8 +198,8 @@ public class WinLoseCondition : MonoBehaviour {
 	
 	/// <summary>
 	/// A new time is written only if it is strictly faster, comparing whole minutes, then whole
-	/// seconds, then fractions. A key that was never saved reads as 0, so no first time is ever
-	/// stored.
+	/// seconds, then fractions. Select and Reset seed every profile's times with 99:61:11, so the
+	/// first time is stored.
 	/// </summary>
 	public void CheckTime()
 	{
@@ -326,7 +326,7 @@ public class WinLoseCondition : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Same rule as CheckTime but with exam keys, so an unsaved 0 is never beaten.
+	/// Same rule as CheckTime but with exam keys, which Select and Reset seed the same way.
 	/// </summary>
 	public void CheckExamTime()
 	{

@@ -67,6 +67,7 @@ public class RaceTests
 
 		play.Do("wait 5");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		play.Do("click Player", "click Player1", "click Select");
 		play.Do("click New Game", "click Quick Race", "click Next", "click Track 1 Normal 1 $100");
 		Assert.Contains("Track Info: Complete\n", play.screen);
 		Assert.DoesNotContain("No time record", play.screen);

@@ -795,10 +795,9 @@ public class MainMenu : MonoBehaviour
 			PlayAudioForMenuButton(buttonAudioClip);
 			PlayerPrefs.SetInt("CarSelectedPlayer" + playerInt, 0);
 			PlayerPrefs.SetInt("Player" + playerInt + "Money", 1000);
-			// FirstMoney is set back to 0 even though Money is set to 1000 directly. With both at
-			// a nonzero money value, the new-profile check does not fire again unless money
-			// reaches 0.
-			PlayerPrefs.SetInt("Player" + playerInt + "FirstMoney", 0);
+			// FirstMoney stays 1: the 1000 is given here, so the new-profile check does not give
+			// it again when the money reaches 0.
+			PlayerPrefs.SetInt("Player" + playerInt + "FirstMoney", 1);
 			
 			
 			

@@ -29,7 +29,7 @@ public void OnTriggerEnter (Collider other){
 		// found by tag in Update can be the other peer's copy.
 		if(other.gameObject.transform.root.networkView.isMine){ playerTransform = other.gameObject.transform.root; playerScript = playerTransform.GetComponent<player>(); }
 		// Only the checkpoint the player is due to hit counts, and only for the locally owned car.
-		if(transform == playerTransform.GetComponent<player>().checkPointArray[playerScript.currentCheckpoint].transform && other.gameObject.transform.root.networkView.isMine){
+		if(other.gameObject.transform.root.networkView.isMine && transform == playerTransform.GetComponent<player>().checkPointArray[playerScript.currentCheckpoint].transform){
 			if(playerScript.currentCheckpoint + 1 < playerTransform.GetComponent<player>().checkPointArray.Length){
 				// The lap rises on passing checkpoint 0. With 4 checkpoints, index 3 wraps to 0
 				// without adding a lap.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -66,7 +65,7 @@ public class AICar_Script : MonoBehaviour
 		rigidbody.centerOfMass = centerOfMass;
 		// GetWaypoints needs this container, so an object tagged AIWaypoints must exist before
 		// Start.
-		waypointContainer = GameObject.FindWithTag("AIWaypoints") as GameObject;
+		waypointContainer = GameObject.FindWithTag("AIWaypoints");
 		GetWaypoints();
 	}
 
@@ -80,7 +79,7 @@ public class AICar_Script : MonoBehaviour
 		{
 			// The coroutine zeroes timeToReset before its first yield, so it starts once per
 			// stall, not every frame.
-			StartCoroutine_Auto(ResetAICarPosition());
+			StartCoroutine(ResetAICarPosition());
 		}
 		// Drag grows with speed, e.g. 50 units/s gives drag 0.2.
 		rigidbody.drag = rigidbody.velocity.magnitude / 250f;
@@ -147,26 +146,18 @@ public class AICar_Script : MonoBehaviour
 	/// </summary>
 	public virtual void GetWaypoints()
 	{
-		UnityScript.Lang.Array array = (UnityScript.Lang.Array)(System.Array)waypointContainer.GetComponentsInChildren(typeof(Transform));
+		UnityScript.Lang.Array array = waypointContainer.GetComponentsInChildren(typeof(Transform));
 		if (PlayerPrefs.GetString("NormalReverse") == "Reverse")
 		{
 			array.Reverse();
 		}
 		waypoints = new UnityScript.Lang.Array();
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
-		while (enumerator.MoveNext())
+		foreach (Transform waypoint in array)
 		{
-			object current = enumerator.Current;
-			if (!(current is Transform))
-			{
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			}
-			Transform waypoint = (Transform)current;
 			if (waypoint != waypointContainer.transform)
 			{
 				// Writing at index length appends.
 				waypoints[waypoints.length] = waypoint;
-				UnityRuntimeServices.Update(enumerator, waypoint);
 			}
 		}
 	}
@@ -176,7 +167,7 @@ public class AICar_Script : MonoBehaviour
 		Transform waypoint = waypoints[currentWaypoint] as Transform;
 		// Every waypoint needs a WaypointBrake component; its brake value becomes the brake torque
 		// on all four wheels.
-		brake = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(waypoints[currentWaypoint], "GetComponent", new object[1] { typeof(WaypointBrake) }), "brake"));
+		brake = ((WaypointBrake)waypoint.GetComponent(typeof(WaypointBrake))).brake;
 		// The target is moved to the car's own height so height differences do not affect
 		// steering.
 		Vector3 relativeWaypointPosition = transform.InverseTransformPoint(new Vector3(waypoint.position.x, transform.position.y, waypoint.position.z));
@@ -231,7 +222,7 @@ public class AICar_Script : MonoBehaviour
 		position.z = resetPosition.position.z;
 		base.gameObject.transform.position = position;
 		// Faces the following waypoint; the modulo wraps the last index to 0.
-		UnityRuntimeServices.Invoke(transform, "LookAt", new object[1] { waypoints[(currentWaypoint + 1) % waypoints.length] }, typeof(MonoBehaviour));
+		transform.LookAt((Transform)waypoints[(currentWaypoint + 1) % waypoints.length]);
 		yield return new WaitForSeconds(0.5f);
 		((WheelAlignment_Script)BackLeftWheelObj.GetComponent(typeof(WheelAlignment_Script))).enabled = true;
 		((WheelAlignment_Script)BackRightWheelObj.GetComponent(typeof(WheelAlignment_Script))).enabled = true;

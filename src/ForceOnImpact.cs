@@ -9,7 +9,7 @@ public class ForceOnImpact : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GUI_GameCondition = (GUIText)GameObject.Find("GUI_GameCondition").GetComponent(typeof(GUIText)) as GUIText;
+		GUI_GameCondition = (GUIText)GameObject.Find("GUI_GameCondition").GetComponent(typeof(GUIText));
 	}
 
 	public virtual void OnCollisionEnter(Collision col)
@@ -23,7 +23,7 @@ public class ForceOnImpact : MonoBehaviour
 		if (!(col.relativeVelocity.magnitude <= 1000f))
 		{
 			GUI_GameCondition.text = "You Crashed";
-			StartCoroutine_Auto(RestartLevel());
+			StartCoroutine(RestartLevel());
 		}
 	}
 

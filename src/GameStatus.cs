@@ -11,7 +11,7 @@ public class GameStatus : MonoBehaviour {
     // effect scripts upon game startup.
  
     public string startMenu = "StartMenu"; // Name of the start menu scene or level.
-    public string startLevel; // Name of the first level to load; MainMenu reads it by name on Start.
+    public string startLevel; // Name of the first level to load; MainMenu reads it on Start.
     public string[] nextNormalReverse;
     public string[] nextTrack;
     public int[] nextTrackNumber;

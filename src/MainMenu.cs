@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class MainMenu : MonoBehaviour
@@ -136,9 +134,7 @@ public class MainMenu : MonoBehaviour
 		
 		
 		startMenu = gameStatus.startMenu;
-		// startLevel is read through the Boo runtime's dynamic property lookup rather than as a
-		// typed field.
-		startLevel = (string)UnityRuntimeServices.GetProperty(gameStatus, "startLevel");
+		startLevel = gameStatus.startLevel;
 		guiSkin = gameStatus.guiSkin;
 		guiColor = gameStatus.guiColor;
 		if( this.progressBarGUI != null )

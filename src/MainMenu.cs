@@ -162,9 +162,7 @@ public class MainMenu : MonoBehaviour
 		{
 			// Escape moves one level outward: from a running game to the pause menu, from the
 			// pause menu back to play, and from any submenu back to Page.Main.
-			Page pageogg = currentPage;
-			
-			if( pageogg == Page.None )
+			if( currentPage == Page.None )
 			{
 				//go back to the pause menu
 				if( PlayerPrefs.GetString("Single/Multiplayer") == "Single" ) PauseGame();
@@ -176,7 +174,7 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 			//hardcode back button INMAINMENU
-			else if( pageogg == Page.Main )
+			else if( currentPage == Page.Main )
 			{
 				// On the start menu there is no game to return to, so Escape on the main page does
 				// nothing.
@@ -267,7 +265,7 @@ public class MainMenu : MonoBehaviour
 		GUI.color = guiColor;
 		
 		// The level name is shown as the title for the first 5 seconds after the level starts.
-		float timeOnLevelStarticulus = Time.time - GameStatus.timeOnLevelStart;
+		float timeSinceLevelStart = Time.time - GameStatus.timeOnLevelStart;
 		
 		// Show title text
 		if( asStartMenu )
@@ -286,7 +284,7 @@ public class MainMenu : MonoBehaviour
 			}
 			GUI.Label(new Rect((float)temp1x, (float)temp1y, 500f, 100f), "Paused", "mainMenuTitle");
 		}
-		else if( timeOnLevelStarticulus < 5f )
+		else if( timeSinceLevelStart < 5f )
 		{
 			GUI.Label(new Rect((float)temp1x, (float)temp1y, 500f, 100f), GameStatus.currentLevelName, "mainMenuTitle");
 		}
@@ -295,22 +293,20 @@ public class MainMenu : MonoBehaviour
 		// fade.
 		if( this.IsGamePaused() && !this.isLoading )
 		{
-			Page pageogg = currentPage;
-			
-			if( pageogg == Page.Main ) this.PauseMenu();
-			else if( pageogg == Page.PrefsPlayer ) this.PrefsPlayer();
-			else if( pageogg == Page.EditPlayer ) this.EditPlayer();
-			else if( pageogg == Page.Achievements ) this.Achievements();
-			else if( pageogg == Page.SingleRaceMenu ) this.SingleRaceMenu();
-			else if( pageogg == Page.DriversLicense ) this.DriversLicense();
-			else if( pageogg == Page.Championship ) this.Championship();
-			else if( pageogg == Page.ChampionshipMenu ) this.ChampionshipMenu();
-			else if( pageogg == Page.ChampionshipEndScreen ) this.ChampionshipEndScreen();
-			else if( pageogg == Page.SelectCar ) this.SelectCar();
-			else if( pageogg == Page.BuyCar ) this.BuyCar();
-			else if( pageogg == Page.SelectTrack ) this.SelectTrack();
-			else if( pageogg == Page.Options ) this.ShowToolbar();
-			else if( pageogg == Page.Credits ) this.ShowCredits();
+			if( currentPage == Page.Main ) this.PauseMenu();
+			else if( currentPage == Page.PrefsPlayer ) this.PrefsPlayer();
+			else if( currentPage == Page.EditPlayer ) this.EditPlayer();
+			else if( currentPage == Page.Achievements ) this.Achievements();
+			else if( currentPage == Page.SingleRaceMenu ) this.SingleRaceMenu();
+			else if( currentPage == Page.DriversLicense ) this.DriversLicense();
+			else if( currentPage == Page.Championship ) this.Championship();
+			else if( currentPage == Page.ChampionshipMenu ) this.ChampionshipMenu();
+			else if( currentPage == Page.ChampionshipEndScreen ) this.ChampionshipEndScreen();
+			else if( currentPage == Page.SelectCar ) this.SelectCar();
+			else if( currentPage == Page.BuyCar ) this.BuyCar();
+			else if( currentPage == Page.SelectTrack ) this.SelectTrack();
+			else if( currentPage == Page.Options ) this.ShowToolbar();
+			else if( currentPage == Page.Credits ) this.ShowCredits();
 		}
 		
 		if( this.isLoading )
@@ -485,16 +481,11 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void UnPauseGame()
 	{
-		// This local is always true, so the last branch below runs only when networkGameReady is
-		// true.
-		bool networkGameReadyyyy = true;
-		Resolution savedResa = GameStatus.savedRes;
-		
 		// Leaving a menu in fullscreen reapplies the saved resolution, so a resolution picked in
 		// Options stays in effect.
 		if (GameStatus.fullscreenMode==true)
 		{
-			Screen.SetResolution(savedResa.width, savedResa.height, true);
+			Screen.SetResolution(GameStatus.savedRes.width, GameStatus.savedRes.height, true);
 		}
 		// Page.None hides all menus. On the start menu, one of the branches below then picks the
 		// next page at once.
@@ -544,7 +535,7 @@ public class MainMenu : MonoBehaviour
 			}
 			currentPage = Page.DirectConnectGUI;
 		}
-		else if(PlayerPrefs.GetString("Single/Multiplayer") == "Multiplayer" && networkGameReady == networkGameReadyyyy)
+		else if(PlayerPrefs.GetString("Single/Multiplayer") == "Multiplayer" && networkGameReady)
 		{
 			currentPage = Page.SelectCar;
 		}
@@ -1657,12 +1648,11 @@ public class MainMenu : MonoBehaviour
 		this.BeginPage(305, 300);
 		
 		toolbarInt = GUILayout.Toolbar(toolbarInt, toolbarStrings);
-		int mySwitch= toolbarInt;
 		
-		if ( mySwitch == 0) {VolumeControl();}
-		else if ( mySwitch == 1) {Qualities();QualityControl();}
-		else if ( mySwitch == 2) {GameSettings();}
-		else if ( mySwitch == 3) {ShowDevice();}
+		if ( toolbarInt == 0) {VolumeControl();}
+		else if ( toolbarInt == 1) {Qualities();QualityControl();}
+		else if ( toolbarInt == 2) {GameSettings();}
+		else if ( toolbarInt == 3) {ShowDevice();}
 		
 		this.EndPage();
 	}
@@ -1712,26 +1702,26 @@ public class MainMenu : MonoBehaviour
 				}
 				else if (PlayerPrefs.GetString("SingleRaceMenu") == "Championship")
 				{
-					int idk = 0;
-					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Easy") idk = 1;
-					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Normal") idk = 2;
-					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Hard") idk = 3;
+					int difficulty = 0;
+					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Easy") difficulty = 1;
+					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Normal") difficulty = 2;
+					if (PlayerPrefs.GetString("EasyNormalHardChampionship") == "Hard") difficulty = 3;
 					
 					// The stored track and direction come from the championship schedule plus the
 					// 1-based difficulty offset.
-					PlayerPrefs.SetInt("Track", gameStatus.nextTrackNumber[gameStatus.trackNumber] + idk);
+					PlayerPrefs.SetInt("Track", gameStatus.nextTrackNumber[gameStatus.trackNumber] + difficulty);
 					PlayerPrefs.SetString("NormalReverse", gameStatus.nextNormalReverse[gameStatus.trackNumber]);
 					
 					startLevel = gameStatus.nextTrack[gameStatus.trackNumber];
 					
-					// The entry price is taken only when the first race starts. idk 1 to 3 maps to
-					// championshipPrice and championshipAward indices 0 to 2.
+					// The entry price is taken only when the first race starts. difficulty 1 to 3
+					// maps to championshipPrice and championshipAward indices 0 to 2.
 					if (gameStatus.trackNumber == 0)
 					{
 						int k = 0;
-						k = PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "Money") - championshipPrice[idk - 1];
+						k = PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "Money") - championshipPrice[difficulty - 1];
 						PlayerPrefs.SetInt("Player" + PlayerPrefs.GetInt("Player") + "Money", k);
-						PlayerPrefs.SetInt("PossibleReward", championshipAward[idk - 1]);
+						PlayerPrefs.SetInt("PossibleReward", championshipAward[difficulty - 1]);
 					}
 					
 					currentPage = Page.None;
@@ -1767,25 +1757,24 @@ public class MainMenu : MonoBehaviour
 			GUILayout.Label("Select resolution:");
 		}
 		scrollPosition = GUILayout.BeginScrollView(scrollPosition);
-		foreach (Resolution ua in Screen.resolutions)
+		foreach (Resolution resolution in Screen.resolutions)
 		{
-			if (GUILayout.Button((ua.width + "x" + ua.height) as System.String))
+			if (GUILayout.Button(resolution.width + "x" + resolution.height))
 			{
 				PlayAudioForMenuButton(buttonAudioClip);
-				Resolution width = ua;
 				// In the browser player, a resolution choice always goes fullscreen. savedRes is
 				// what UnPauseGame reapplies.
 				if(Screen.fullScreen || IsBrowser())
 				{
-					Screen.SetResolution(width.width, width.height, true);
+					Screen.SetResolution(resolution.width, resolution.height, true);
 					GameStatus.fullscreenMode = true;
 				} 
 				else 
 				{
-					Screen.SetResolution(width.width, width.height, false);
+					Screen.SetResolution(resolution.width, resolution.height, false);
 					GameStatus.fullscreenMode = false;
 				}
-				GameStatus.savedRes = width;
+				GameStatus.savedRes = resolution;
 			}
 		}
 		GUILayout.EndScrollView();
@@ -1809,13 +1798,13 @@ public class MainMenu : MonoBehaviour
 				Screen.SetResolution(GameStatus.savedRes.width, GameStatus.savedRes.height,true);
 			}
 		}
-		QualityLevel ogg = QualitySettings.currentLevel;
-		if( ogg == QualityLevel.Fastest ) GUILayout.Label("Quality: Fastest");
-		else if( ogg == QualityLevel.Fast ) GUILayout.Label("Quality: Fast");
-		else if( ogg == QualityLevel.Simple ) GUILayout.Label("Quality: Simple");
-		else if( ogg == QualityLevel.Good ) GUILayout.Label("Quality: Good");
-		else if( ogg == QualityLevel.Beautiful ) GUILayout.Label("Quality: Beautiful");
-		else if( ogg == QualityLevel.Fantastic ) GUILayout.Label("Quality: Fantastic");
+		QualityLevel qualityLevel = QualitySettings.currentLevel;
+		if( qualityLevel == QualityLevel.Fastest ) GUILayout.Label("Quality: Fastest");
+		else if( qualityLevel == QualityLevel.Fast ) GUILayout.Label("Quality: Fast");
+		else if( qualityLevel == QualityLevel.Simple ) GUILayout.Label("Quality: Simple");
+		else if( qualityLevel == QualityLevel.Good ) GUILayout.Label("Quality: Good");
+		else if( qualityLevel == QualityLevel.Beautiful ) GUILayout.Label("Quality: Beautiful");
+		else if( qualityLevel == QualityLevel.Fantastic ) GUILayout.Label("Quality: Fantastic");
 	}
 
 	public virtual void QualityControl()
@@ -1868,10 +1857,8 @@ public class MainMenu : MonoBehaviour
 	public virtual void ShowCredits()
 	{
 		this.BeginPage(305, 300);
-		string[] ua = credits;
-		int a = 0; for (int width = ua.Length; a < width; a++) GUILayout.Label(ua[a]);
-		Texture[] ub = crediticons;
-		int x = 0; for (int y = ub.Length; x < y; x++) GUILayout.Label(ub[x]);
+		foreach (string credit in credits) GUILayout.Label(credit);
+		foreach (Texture creditIcon in crediticons) GUILayout.Label(creditIcon);
 		this.EndPage();
 	}
 
@@ -1884,16 +1871,14 @@ public class MainMenu : MonoBehaviour
 
 	public virtual bool IsLegal()
 	{
-		bool ogg = !IsBrowser() || Application.absoluteURL.StartsWith("http://www.racing-site.example/");
-		return ogg;
+		return !IsBrowser() || Application.absoluteURL.StartsWith("http://www.racing-site.example/");
 	}
 	
 	public static bool IsDashboard() { return Application.platform == RuntimePlatform.OSXDashboardPlayer; }
 
 	public static bool IsBrowser()
 	{
-		bool ogg = Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer;
-		return ogg;
+		return Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer;
 	}
 
 	public virtual void OnMouseDown() {if( !IsGamePaused() ) Screen.lockCursor = true;}
@@ -1965,8 +1950,8 @@ public class MainMenu : MonoBehaviour
 		currentPage = Page.None;
 		// The loading flag is set on the MainMenu attached to the object named "Main Camera". That
 		// object must exist and carry this component.
-		MainMenu maaan = (MainMenu)GameObject.Find("Main Camera").GetComponent(typeof(MainMenu));
-		maaan.isLoading = isLoading;
+		MainMenu mainCameraMenu = (MainMenu)GameObject.Find("Main Camera").GetComponent(typeof(MainMenu));
+		mainCameraMenu.isLoading = isLoading;
 	}
 	
 	[RPC]

@@ -21,9 +21,9 @@ public class InstantiateSelectedPlayerCar : MonoBehaviour {
 			// InsPosition stays null when NormalReverse is neither "Normal" nor "Reverse", and the
 			// spawn calls below then throw.
 			if(PlayerPrefs.GetString("NormalReverse") == "Normal")
-				InsPosition = (GameObject) GameObject.FindWithTag("InsPlayerCar");
+				InsPosition = GameObject.FindWithTag("InsPlayerCar");
 			else if(PlayerPrefs.GetString("NormalReverse") == "Reverse")
-				InsPosition = (GameObject) GameObject.FindWithTag("InsPlayerCarReverse");
+				InsPosition = GameObject.FindWithTag("InsPlayerCarReverse");
 		}
 		
 		if(PlayerPrefs.GetString("Single/Multiplayer") == "Single")
@@ -48,7 +48,7 @@ public class InstantiateSelectedPlayerCar : MonoBehaviour {
 			// this run only on the first frame, because InsPosition is set right away.
 			if(PlayerPrefs.GetString("Single/Multiplayer") == "Single" && PlayerPrefs.GetString("SingleRaceMenu") == "DriversLicense" && InsPosition == null)
 			{
-				InsPosition = (GameObject)GameObject.FindWithTag("InsExamPlayerCar");
+				InsPosition = GameObject.FindWithTag("InsExamPlayerCar");
 				// Both indices are 1-based: Exam 1 reads examCars[0], and that entry is itself a
 				// 1-based index into Cars.
 				Instantiate(Cars[gameStatus.examCars[PlayerPrefs.GetInt("Exam")-1]-1], InsPosition.transform.position, InsPosition.transform.rotation);

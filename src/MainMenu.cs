@@ -270,7 +270,7 @@ public class MainMenu : MonoBehaviour
 		// Show title text
 		if( asStartMenu )
 		{
-			GUI.Label(new Rect((float)temp1x, (float)temp1y, 500f, 100f), "Bet Race", "mainMenuTitle");
+			GUI.Label(new Rect(temp1x, temp1y, 500f, 100f), "Bet Race", "mainMenuTitle");
 		}
 		else if( IsGamePaused() )
 		{
@@ -280,13 +280,13 @@ public class MainMenu : MonoBehaviour
 			{
 				GUIStyle labelStyle = new GUIStyle();
 				labelStyle.normal.background = alternateBackground;
-				GUI.Label(new Rect(0f, 0f, (float)temp2x, (float)temp2y), string.Empty, labelStyle);
+				GUI.Label(new Rect(0f, 0f, temp2x, temp2y), string.Empty, labelStyle);
 			}
-			GUI.Label(new Rect((float)temp1x, (float)temp1y, 500f, 100f), "Paused", "mainMenuTitle");
+			GUI.Label(new Rect(temp1x, temp1y, 500f, 100f), "Paused", "mainMenuTitle");
 		}
 		else if( timeSinceLevelStart < 5f )
 		{
-			GUI.Label(new Rect((float)temp1x, (float)temp1y, 500f, 100f), GameStatus.currentLevelName, "mainMenuTitle");
+			GUI.Label(new Rect(temp1x, temp1y, 500f, 100f), GameStatus.currentLevelName, "mainMenuTitle");
 		}
 		
 		// While a level is loading, no menu page is drawn, so buttons cannot be pressed during the
@@ -323,7 +323,7 @@ public class MainMenu : MonoBehaviour
 				progressBarGUI.pixelInset = inset;
 				
 				int progressPercent = Mathf.RoundToInt(progress * 100f);
-				GUI.Label(new Rect((float)((Screen.width - 300) / 2), (float)(Screen.height / 2), 300f, 20f), "Loaded " + progressPercent + "%", "loadingText");
+				GUI.Label(new Rect((Screen.width - 300) / 2, Screen.height / 2, 300f, 20f), "Loaded " + progressPercent + "%", "loadingText");
 			}
 			// The load starts only when the level is fully streamed and loadable. isLoading is
 			// cleared in the same frame so the fade is not started again on later frames.
@@ -571,7 +571,7 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void GameInformation()
 	{
-		GUILayout.BeginArea(new Rect((float)(tempx + tempz), (float)tempy, 200f, 300f));
+		GUILayout.BeginArea(new Rect(tempx + tempz, tempy, 200f, 300f));
 		GUILayout.Label("Player Selected: " + PlayerPrefs.GetInt("Player"));
 		
 		// CarSelectedPlayerN holds a 1-based car number, with 0 meaning none, so carName is
@@ -735,7 +735,7 @@ public class MainMenu : MonoBehaviour
 		}
 		
 		
-		GUILayout.BeginArea(new Rect((float)(tempx + tempz), (float)tempy, 300f, 300f));
+		GUILayout.BeginArea(new Rect(tempx + tempz, tempy, 300f, 300f));
 		
 		GUILayout.Label (("Car Selected " + PlayerPrefs.GetInt("CarSelectedPlayer" + playerInt)));
 		GUILayout.Label (("Money " + PlayerPrefs.GetInt("Player" + playerInt + "Money")));
@@ -965,7 +965,7 @@ public class MainMenu : MonoBehaviour
 			guiAchievementComponents[i].enabled = true;
 		}
 		// Fixed position in the 1024x768 canvas, separate from the usual page area.
-		GUILayout.BeginArea(new Rect((float)215, (float)530, 300f, 300f));
+		GUILayout.BeginArea(new Rect(215f, 530f, 300f, 300f));
 		if( GUILayout.Button("Back") )
 		{
 			for (int i = 0; i < guiAchievementComponents.Length; i++)
@@ -1015,7 +1015,7 @@ public class MainMenu : MonoBehaviour
 	{
 		// Licence exams reuse track textures and files: exams 1-3 use index 0, exams 4-6 index 1,
 		// and exams 7-9 index 2.
-		guiTextureTrack.texture = (Texture)trackTexture[numTrackTexture];
+		guiTextureTrack.texture = trackTexture[numTrackTexture];
 		startLevel = nameOfTrackFile[numNameOfTrackFile];
 		examInt = exam;
 		PlayerPrefs.SetInt("Exam", examInt);
@@ -1157,10 +1157,10 @@ public class MainMenu : MonoBehaviour
 
 			// Maps the level name of the next championship race to its preview texture. Only the
 			// names Track1 to Track4 are recognised; any other leaves the texture as it was.
-			if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track1" ) guiTextureTrack.texture = (Texture)trackTexture[0];
-			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track2" ) guiTextureTrack.texture = (Texture)trackTexture[1];
-			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track3" ) guiTextureTrack.texture = (Texture)trackTexture[2];
-			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track4" ) guiTextureTrack.texture = (Texture)trackTexture[3];
+			if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track1" ) guiTextureTrack.texture = trackTexture[0];
+			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track2" ) guiTextureTrack.texture = trackTexture[1];
+			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track3" ) guiTextureTrack.texture = trackTexture[2];
+			else if( gameStatus.nextTrack[gameStatus.trackNumber] == "Track4" ) guiTextureTrack.texture = trackTexture[3];
 			ShowStartGameButton();
 
 			EndPage();
@@ -1171,7 +1171,7 @@ public class MainMenu : MonoBehaviour
 
 	public virtual void ChampionshipEndScreen()
 	{
-		GUILayout.BeginArea(new Rect((float)(tempx + tempz), (float)tempy, 200f, 300f));
+		GUILayout.BeginArea(new Rect(tempx + tempz, tempy, 200f, 300f));
 		
 		GUILayout.Label ("Your Championship Score " + PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "ChampionshipScore"));
 		GUILayout.Label ("AI Championship Score " + PlayerPrefs.GetInt("AIChampionshipScore"));
@@ -1406,7 +1406,7 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public virtual void SetSelectTrack(int numTrackTexture, int numTrackPrice, int numNameOfTrackFile, int numTrackInt, string NormalReverse)
 	{
-		guiTextureTrack.texture = (Texture)trackTexture[numTrackTexture];
+		guiTextureTrack.texture = trackTexture[numTrackTexture];
 		if (PlayerPrefs.GetInt("Player" + PlayerPrefs.GetInt("Player") + "Money") >= trackPrice[numTrackPrice])
 		{
 			startLevel = nameOfTrackFile[numNameOfTrackFile];
@@ -1657,7 +1657,7 @@ public class MainMenu : MonoBehaviour
 		this.EndPage();
 	}
 
-	public virtual void BeginPage(int width, int height) { GUILayout.BeginArea(new Rect((float)tempx, (float)tempy, (float)width, (float)height)); }
+	public virtual void BeginPage(int width, int height) { GUILayout.BeginArea(new Rect(tempx, tempy, width, height)); }
 	
 	public virtual void ShowBackButton()
 	{
@@ -1742,8 +1742,8 @@ public class MainMenu : MonoBehaviour
 	public virtual void VolumeControl()
 	{
 		// Rounded to one decimal place. Example: a volume of 0.73 shows as 0.7.
-		GUILayout.Label((("Volume: " + Mathf.Round((AudioListener.volume * 10f)) * 0.1f)) as System.String);
-		AudioListener.volume = GUILayout.HorizontalSlider(AudioListener.volume, (float)0, 1f);
+		GUILayout.Label("Volume: " + Mathf.Round(AudioListener.volume * 10f) * 0.1f);
+		AudioListener.volume = GUILayout.HorizontalSlider(AudioListener.volume, 0f, 1f);
 	}
 	
 	public virtual void Qualities()
@@ -1780,7 +1780,7 @@ public class MainMenu : MonoBehaviour
 		GUILayout.EndScrollView();
 		if (Screen.fullScreen || GameStatus.fullscreenMode == true )
 		{
-			GUILayout.Label((("Fullscreen mode: " + GameStatus.savedRes.width) + "x" + GameStatus.savedRes.height) as System.String);
+			GUILayout.Label("Fullscreen mode: " + GameStatus.savedRes.width + "x" + GameStatus.savedRes.height);
 			if (GUILayout.Button("Exit fullscreen mode"))
 			{
 				PlayAudioForMenuButton(buttonAudioClip);
@@ -1790,7 +1790,7 @@ public class MainMenu : MonoBehaviour
 		} 
 		else 
 		{
-			GUILayout.Label((("Window mode: " + Screen.width) + "x" + Screen.height) as System.String);
+			GUILayout.Label("Window mode: " + Screen.width + "x" + Screen.height);
 			if(!IsBrowser() && GUILayout.Button("Switch to fullscreen mode"))
 			{
 				PlayAudioForMenuButton(buttonAudioClip);
@@ -1839,10 +1839,10 @@ public class MainMenu : MonoBehaviour
 		
 		GUILayout.Label ("Steering Sensitivity: " + GameStatus.steeringSensitivity);
 		// The cast truncates the slider value, so steering runs over the whole numbers 15 to 35.
-		GameStatus.steeringSensitivity = (int)GUILayout.HorizontalSlider ((float)GameStatus.steeringSensitivity, 15, 35);
+		GameStatus.steeringSensitivity = (int)GUILayout.HorizontalSlider (GameStatus.steeringSensitivity, 15, 35);
 		
 		GUILayout.Label ("Rotation Damping: " + GameStatus.rotationDamping);
-		GameStatus.rotationDamping = (int)GUILayout.HorizontalSlider ((float)GameStatus.rotationDamping, 1, 5);
+		GameStatus.rotationDamping = (int)GUILayout.HorizontalSlider (GameStatus.rotationDamping, 1, 5);
 	}
 
 	public virtual void ShowDevice()
@@ -1862,7 +1862,7 @@ public class MainMenu : MonoBehaviour
 		this.EndPage();
 	}
 
-	public virtual void ShowLegal() { if( !IsLegal() ) GUI.Label(new Rect((float)(Screen.width - 130), (float)(Screen.height - 30), 130f, 30f), "www.racing-site.example"); }
+	public virtual void ShowLegal() { if( !IsLegal() ) GUI.Label(new Rect(Screen.width - 130, Screen.height - 30, 130f, 30f), "www.racing-site.example"); }
 
 	/// <summary>
 	/// The start menu always counts as paused.

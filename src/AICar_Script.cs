@@ -93,8 +93,8 @@ public class AICar_Script : MonoBehaviour
 		{
 			audio.pitch = 1.5f;
 		}
-		BackLeftWheel.motorTorque = (0f - EngineTorque) / GearRatio[CurrentGear] * DifferentialRatio * inputTorque;
-		BackRightWheel.motorTorque = (0f - EngineTorque) / GearRatio[CurrentGear] * DifferentialRatio * inputTorque;
+		BackLeftWheel.motorTorque = -EngineTorque / GearRatio[CurrentGear] * DifferentialRatio * inputTorque;
+		BackRightWheel.motorTorque = -EngineTorque / GearRatio[CurrentGear] * DifferentialRatio * inputTorque;
 		BackLeftWheel.brakeTorque = brake;
 		BackRightWheel.brakeTorque = brake;
 		FrontLeftWheel.brakeTorque = brake;
@@ -175,7 +175,7 @@ public class AICar_Script : MonoBehaviour
 		inputSteer = relativeWaypointPosition.x / relativeWaypointPosition.magnitude;
 		// Torque is cosine minus |sine|: 1 straight ahead, 0 at 45 degrees, negative beyond it,
 		// and 0 when the target is exactly sideways.
-		inputTorque = ((!(Mathf.Abs(inputSteer) < 1f)) ? 0f : (relativeWaypointPosition.z / relativeWaypointPosition.magnitude - Mathf.Abs(inputSteer)));
+		inputTorque = Mathf.Abs(inputSteer) < 1f ? relativeWaypointPosition.z / relativeWaypointPosition.magnitude - Mathf.Abs(inputSteer) : 0f;
 		// Within 30 units the next waypoint is taken, wrapping to 0, and the stall timer restarts.
 		if (relativeWaypointPosition.magnitude < 30f)
 		{
@@ -190,7 +190,7 @@ public class AICar_Script : MonoBehaviour
 
 	public virtual float ForwardSpeed()
 	{
-		return Vector3.Dot(base.gameObject.rigidbody.velocity, base.gameObject.transform.forward);
+		return Vector3.Dot(gameObject.rigidbody.velocity, gameObject.transform.forward);
 	}
 
 	public virtual IEnumerator ResetAICarPosition()
@@ -212,15 +212,15 @@ public class AICar_Script : MonoBehaviour
 		FrontLeftWheel.motorTorque = 0f;
 		FrontRightWheel.motorTorque = 0f;
 		timeToReset = 0f;
-		Vector3 position = base.gameObject.transform.position;
+		Vector3 position = gameObject.transform.position;
 		position.x = resetPosition.position.x;
-		base.gameObject.transform.position = position;
-		position = base.gameObject.transform.position;
+		gameObject.transform.position = position;
+		position = gameObject.transform.position;
 		position.y = resetPosition.position.y;
-		base.gameObject.transform.position = position;
-		position = base.gameObject.transform.position;
+		gameObject.transform.position = position;
+		position = gameObject.transform.position;
 		position.z = resetPosition.position.z;
-		base.gameObject.transform.position = position;
+		gameObject.transform.position = position;
 		// Faces the following waypoint; the modulo wraps the last index to 0.
 		transform.LookAt((Transform)waypoints[(currentWaypoint + 1) % waypoints.length]);
 		yield return new WaitForSeconds(0.5f);

@@ -13,12 +13,12 @@ public class AutoConnectToCamera : MonoBehaviour
 		if (PlayerPrefs.GetString("Single/Multiplayer") == "Single")
 		{
 			smoothFollow = (SmoothFollow)Camera.main.GetComponent(typeof(SmoothFollow));
-			smoothFollow.target = base.gameObject.transform;
+			smoothFollow.target = gameObject.transform;
 		}
-		else if (PlayerPrefs.GetString("Single/Multiplayer") == "Multiplayer" && base.networkView.isMine)
+		else if (PlayerPrefs.GetString("Single/Multiplayer") == "Multiplayer" && networkView.isMine)
 		{
 			smoothFollow = (SmoothFollow)Camera.main.GetComponent(typeof(SmoothFollow));
-			smoothFollow.target = base.gameObject.transform;
+			smoothFollow.target = gameObject.transform;
 		}
 	}
 

@@ -15,7 +15,7 @@ public class ForceOnImpact : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision col)
 	{
 		// Only hits against AI cars can end the game.
-		if (!(col.collider.tag == "AICarCollider") && !(col.collider.tag == "AICar"))
+		if (col.collider.tag != "AICarCollider" && col.collider.tag != "AICar")
 		{
 			return;
 		}
@@ -37,7 +37,7 @@ public class ForceOnImpact : MonoBehaviour
 
 	public virtual void DestroyCar()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public virtual void Main()

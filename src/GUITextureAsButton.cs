@@ -36,9 +36,8 @@ public void OnMouseExit(){
 }
 
  public void OnGUI (){
- 	bool b = true;
  	GUI.skin = guiSkin;
- 	if(toolTip == b){
+ 	if(toolTip){
  		if(achievements == true){
 		 	// The box opens right of the cursor on the left half and left of it on the right half.
 		 	// Exactly at the centre, no box is drawn.

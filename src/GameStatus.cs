@@ -115,7 +115,7 @@ public class GameStatus : MonoBehaviour {
         // The bracket is integer maths and is multiplied by 100000 before the float division.
         // Example: 10 killed, 2 left alive, 1 death gives 901, then 90,100,000 over 60 s, rounded
         // to 1501667. levelTime must be above zero.
-        levelScore = Mathf.Round(100000 * (100 * enemiesKilled - 50 * enemiesLeftAlive/1 + playerDeaths) / levelTime);
+        levelScore = Mathf.Round(100000 * (100 * enemiesKilled - 50 * enemiesLeftAlive + playerDeaths) / levelTime);
  
         // Call once per level; each call adds this level's figures to the totals again.
         totalEnemies += enemiesOnLevel;

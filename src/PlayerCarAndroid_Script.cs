@@ -82,8 +82,8 @@ public class PlayerCarAndroid_Script : MonoBehaviour
 		}
 		// Throttle comes from moveTouchPad's vertical axis and steering from throtleTouchPad's
 		// horizontal axis.
-		BackLeftWheel.motorTorque = (0f - EngineTorque) * GearRatio[CurrentGear] * DifferentialRatio * moveTouchPad.position.y * 100f;
-		BackRightWheel.motorTorque = (0f - EngineTorque) * GearRatio[CurrentGear] * DifferentialRatio * moveTouchPad.position.y * 100f;
+		BackLeftWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * moveTouchPad.position.y * 100f;
+		BackRightWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * moveTouchPad.position.y * 100f;
 		FrontLeftWheel.steerAngle = 35f * throtleTouchPad.position.x;
 		FrontRightWheel.steerAngle = 35f * throtleTouchPad.position.x;
 	}

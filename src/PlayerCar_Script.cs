@@ -65,9 +65,9 @@ public class PlayerCar_Script : MonoBehaviour
 		centerOfMass = rigidbody.centerOfMass;
 		centerOfMass.z = COMZ;
 		rigidbody.centerOfMass = centerOfMass;
-		spedo = (Speedo)UnityEngine.Object.FindObjectOfType(typeof(Speedo));
-		wheelFriction_Script = (WheelFriction_Script)base.gameObject.GetComponent(typeof(WheelFriction_Script));
-		playerScript = (player)base.gameObject.GetComponent(typeof(player));
+		spedo = (Speedo)FindObjectOfType(typeof(Speedo));
+		wheelFriction_Script = (WheelFriction_Script)gameObject.GetComponent(typeof(WheelFriction_Script));
+		playerScript = (player)gameObject.GetComponent(typeof(player));
 		forwardExtremumSlipTemp = wheelFriction_Script.ForwardExtremumSlip;
 		sidewaysExtremumSlipTemp = wheelFriction_Script.SidewaysExtremumSlip;
 	}
@@ -132,7 +132,7 @@ public class PlayerCar_Script : MonoBehaviour
 		// Above highSpeed, steering moves toward minSterring as speed rises. With highSpeed 50 and
 		// speed 100, t is 0.5, the midpoint. Lerp clamps t, so high reverse speed gives
 		// minSterring.
-		sterring = ((!(Mathf.Abs(Speedo.speed) > highSpeed)) ? maxSterring : Mathf.Lerp(minSterring, maxSterring, highSpeed / Speedo.speed));
+		sterring = Mathf.Abs(Speedo.speed) > highSpeed ? Mathf.Lerp(minSterring, maxSterring, highSpeed / Speedo.speed) : maxSterring;
 		// Drive torque is applied only with all wheels grounded and throttle input. Otherwise the
 		// engine drives no more: the car brakes at speed 20 or below, and above 20 it rolls on
 		// with the previous brake state.
@@ -141,8 +141,8 @@ public class PlayerCar_Script : MonoBehaviour
 		if (FrontLeftWheel.isGrounded && FrontRightWheel.isGrounded && BackLeftWheel.isGrounded && BackRightWheel.isGrounded && Input.GetAxis("Vertical") != 0f)
 		{
 			Brake(false);
-			BackLeftWheel.motorTorque = (0f - EngineTorque) * GearRatio[CurrentGear] * DifferentialRatio * Input.GetAxis("Vertical") * 100f;
-			BackRightWheel.motorTorque = (0f - EngineTorque) * GearRatio[CurrentGear] * DifferentialRatio * Input.GetAxis("Vertical") * 100f;
+			BackLeftWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * Input.GetAxis("Vertical") * 100f;
+			BackRightWheel.motorTorque = -EngineTorque * GearRatio[CurrentGear] * DifferentialRatio * Input.GetAxis("Vertical") * 100f;
 		}
 		else if (!(Speedo.speed > 20f))
 		{
@@ -199,7 +199,6 @@ public class PlayerCar_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Brake(bool brake)
 	{
-		bool flag = true;
 		if (!brake)
 		{
 			wheelFriction_Script.ForwardExtremumSlip = forwardExtremumSlipTemp;
@@ -209,7 +208,7 @@ public class PlayerCar_Script : MonoBehaviour
 			BackLeftWheel.brakeTorque = 0f;
 			BackRightWheel.brakeTorque = 0f;
 		}
-		else if (brake == flag)
+		else if (brake)
 		{
 			wheelFriction_Script.ForwardExtremumSlip = 0f;
 			wheelFriction_Script.SidewaysExtremumSlip = 0f;
@@ -232,32 +231,32 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual void ResetCarPosiotion()
 	{
-		Transform transform = null;
+		Transform checkpoint = null;
 		// The target is the previous checkpoint. On the first lap checkpoint 0 uses itself, and on
 		// later laps it uses the last checkpoint.
 		if (playerScript.currentCheckpoint == 0 && playerScript.currentLap == 0)
 		{
-			transform = playerScript.checkPointArray[0].transform;
+			checkpoint = playerScript.checkPointArray[0].transform;
 		}
 		else if (playerScript.currentCheckpoint == 0)
 		{
-			transform = playerScript.checkPointArray[playerScript.checkPointArray.Length - 1].transform;
+			checkpoint = playerScript.checkPointArray[playerScript.checkPointArray.Length - 1].transform;
 		}
 		else if (playerScript.currentCheckpoint > 0)
 		{
-			transform = playerScript.checkPointArray[playerScript.currentCheckpoint - 1].transform;
+			checkpoint = playerScript.checkPointArray[playerScript.currentCheckpoint - 1].transform;
 		}
-		Vector3 position = base.gameObject.transform.position;
-		position.x = transform.position.x;
-		base.gameObject.transform.position = position;
-		position = base.gameObject.transform.position;
+		Vector3 position = gameObject.transform.position;
+		position.x = checkpoint.position.x;
+		gameObject.transform.position = position;
+		position = gameObject.transform.position;
 		// The car is placed 0.8 below the checkpoint's height.
-		position.y = transform.position.y - 0.8f;
-		base.gameObject.transform.position = position;
-		position = base.gameObject.transform.position;
-		position.z = transform.position.z;
-		base.gameObject.transform.position = position;
-		base.transform.rotation = Quaternion.LookRotation(transform.forward);
+		position.y = checkpoint.position.y - 0.8f;
+		gameObject.transform.position = position;
+		position = gameObject.transform.position;
+		position.z = checkpoint.position.z;
+		gameObject.transform.position = position;
+		transform.rotation = Quaternion.LookRotation(checkpoint.forward);
 	}
 
 	public virtual void Main()

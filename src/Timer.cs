@@ -50,8 +50,6 @@ public class Timer : MonoBehaviour {
 	
 	public void CountDown()
 	{
-		bool playerTest = true;
-
 		if(timeActive == true)
 		{
 			// Counts down from countDownAmount, e.g. with countDownAmount 4, one second after
@@ -107,7 +105,7 @@ public class Timer : MonoBehaviour {
 				for(int i =0; i < playerCars.Length; i++)
 				{
 					//enable car script that are owned by player only
-					if(playerCars[i].networkView.isMine == playerTest)
+					if(playerCars[i].networkView.isMine)
 						playerCars[i].enabled = true;
 				}
 			}

@@ -70,11 +70,8 @@ public class WinLoseCondition : MonoBehaviour {
 				else if(PlayerPrefs.GetString("SingleRaceMenu") == "Championship")
 				{
 					WinCar = "AICar";
-					int AIScore = 0;
-					
-					// The AI gets 3 points for a win; AIScore starts at 0, so this is the stored
-					// score plus 3.
-					AIScore += PlayerPrefs.GetInt("AIChampionshipScore")+3;
+					// The AI gets 3 points for a win.
+					int AIScore = PlayerPrefs.GetInt("AIChampionshipScore")+3;
 					PlayerPrefs.SetInt("AIChampionshipScore", AIScore);
 				}
 				GUI_GameCondition.text = "AiWin";

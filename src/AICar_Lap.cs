@@ -17,8 +17,4 @@ public class AICar_Lap : MonoBehaviour
 			lap++;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -229,8 +229,4 @@ public class AICar_Script : MonoBehaviour
 		((WheelAlignment_Script)FrontLeftWheelObj.GetComponent(typeof(WheelAlignment_Script))).enabled = true;
 		((WheelAlignment_Script)FrontRightWheelObj.GetComponent(typeof(WheelAlignment_Script))).enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public class AutoConnectToCamera : MonoBehaviour
 			smoothFollow.target = gameObject.transform;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

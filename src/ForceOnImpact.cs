@@ -39,8 +39,4 @@ public class ForceOnImpact : MonoBehaviour
 	{
 		Destroy(gameObject);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -120,8 +120,4 @@ public class PlayerCarAndroid_Script : MonoBehaviour
 			CurrentGear = appropriateGear;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -258,8 +258,4 @@ public class PlayerCar_Script : MonoBehaviour
 		gameObject.transform.position = position;
 		transform.rotation = Quaternion.LookRotation(checkpoint.forward);
 	}
-
-	public virtual void Main()
-	{
-	}
 }
